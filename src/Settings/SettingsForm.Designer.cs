@@ -4,7 +4,7 @@ namespace TumblrPlugin.Settings
 
     using System.Xml;
 
-    using TumblrPlugin.Resources;
+    using global::TumblrPlugin.Resources;
     public class SettingsForm : System.Windows.Forms.Form
     {
         private readonly XmlDocument _persistXml;
