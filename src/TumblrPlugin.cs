@@ -1,8 +1,9 @@
 /*
- * Implements the gallery's publish plug-in. The host shows the settings dialog, which stores the
- * login in persistXml and builds a shared Tumblr client; then PublishItem posts the photos and
- * LaunchPublishResults opens the blog. The static client is the only state kept between calls, so
- * ShowConfigurationSettings must return true first in the same process.
+ * Implements the gallery's publish plug-in. The host shows the settings dialog, which stores a
+ * remembered login in persistXml, and the typed login builds a shared Tumblr client; then
+ * PublishItem posts the photos and LaunchPublishResults opens the blog. The static client is the
+ * only state kept between calls, so ShowConfigurationSettings must return true first in the same
+ * process.
  */
 using System.Diagnostics;
 using System.IO;
@@ -29,9 +30,8 @@ namespace TumblrPlugin
 
             if (dialogResult == DialogResult.OK)
             {
-                // Reads back the XML the dialog has just overwritten; if remember was unchecked,
-                // the account has a null email and password.
-                AccountSettings account = AccountSettings.Deserialize(persistXml);
+                // Uses the login typed in the dialog; persistXml holds it only when remembered.
+                AccountSettings account = settingsForm.Account;
 
                 _tumblrApi = new TumblrApi( new Account(account.Email, account.Password) );
 

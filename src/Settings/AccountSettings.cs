@@ -19,8 +19,8 @@ namespace TumblrPlugin.Settings
     public class AccountSettings : SerializerBase<AccountSettings>
     {
         /// <summary>
-        /// The dialog uses this constructor only when the remember box is checked; otherwise it
-        /// saves a default instance with no email or password and false.
+        /// The dialog builds the typed login with this constructor; it saves it only when the
+        /// remember box is checked, otherwise a default instance with no email or password and false.
         /// </summary>
         public AccountSettings(string email, string password, bool rememberCredentials)
         {

@@ -31,7 +31,7 @@ namespace TumblrPlugin.Settings
             Icon = System.Drawing.Icon.FromHandle(Resources.Resource_common.tumblrIcon.GetHicon());
             
             _persistXml = persistXml;
-            if (_persistXml != null)
+            if (_persistXml != null && _persistXml.DocumentElement != null)
             {
                 AccountSettings settings = AccountSettings.Deserialize(persistXml);
 
@@ -47,12 +47,18 @@ namespace TumblrPlugin.Settings
             this.Close();
         }
 
+        /// <summary>
+        /// The login typed in the dialog when Publish was pressed, whether or not it is remembered.
+        /// </summary>
+        public AccountSettings Account { get; private set; }
+
         private void publishNextButton_Click(object sender, EventArgs e)
         {
+            Account = new AccountSettings(this.txtEmail.Text, this.txtPassword.Text, chkRememberCredentials.Checked);
             AccountSettings accountSettings = new AccountSettings();
             if(chkRememberCredentials.Checked)
             {
-               accountSettings= new AccountSettings(this.txtEmail.Text,this.txtPassword.Text, chkRememberCredentials.Checked);
+               accountSettings= Account;
             }
 
             _persistXml.LoadXml(AccountSettings.Serialize(accountSettings));
