@@ -1,7 +1,7 @@
 /*
  * Implements the gallery's publish plug-in. The host shows the settings dialog, which stores a
  * remembered login in persistXml, and the typed login builds a shared Tumblr client; then
- * PublishItem posts the photos and LaunchPublishResults opens the blog. The static client is the
+ * PublishItem posts each photo and LaunchPublishResults opens the blog. The static client is the
  * only state kept between calls, so ShowConfigurationSettings must return true first in the same
  * process.
  */
@@ -45,10 +45,15 @@ namespace TumblrPlugin
         {
             PhotoGalleryPublishSession photoGalleryPublishSession = PhotoGalleryPublishSession.Deserialize(sessionXml);
 
-            // Posts every item in one call. The first reply whose code is not 201 (Created) ends
-            // the loop and returns false, and earlier posts stay published.
+            // The host calls once for each item: posts the item whose id is mediaObjectId, and
+            // returns false when the reply's code is not 201 (Created).
             foreach (PhotoGalleryPublishItem item in photoGalleryPublishSession.ItemSet)
             {
+                if (item.Id.ToString() != mediaObjectId)
+                {
+                    continue;
+                }
+
                 // The caption falls back to the file name when the title is null or empty.
                 PostType.Photo photo =  new PostType.Photo()
                                         {

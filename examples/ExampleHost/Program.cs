@@ -1,6 +1,7 @@
 /*
  * Example host: does the photo gallery program's part. It loads the session and persist XML, opens
- * the plug-in's login dialog, saves the persist XML, publishes the session and opens the results.
+ * the plug-in's login dialog, saves the persist XML, publishes each item of the session by its id and
+ * opens the results.
  * Usage: ExampleHost.exe <session.xml> <persist.xml>
  */
 namespace ExampleHost
@@ -40,7 +41,11 @@ namespace ExampleHost
             }
 
             persistXml.Save(args[1]);
-            Console.WriteLine("PublishItem: " + plugin.PublishItem(null, null, null, sessionXml, null, null, null));
+            foreach (XmlElement item in sessionXml.SelectNodes("/PhotoGalleryPublishSession/ItemSet/Item"))
+            {
+                string id = item.GetAttribute("id");
+                Console.WriteLine("PublishItem " + id + ": " + plugin.PublishItem(null, id, null, sessionXml, null, null, null));
+            }
 
             bool hasResults = plugin.HasPublishResults(sessionXml);
             Console.WriteLine("HasPublishResults: " + hasResults);

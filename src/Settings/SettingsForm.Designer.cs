@@ -28,7 +28,10 @@ namespace TumblrPlugin.Settings
         {
             this.InitializeComponent();
 
-            Icon = System.Drawing.Icon.FromHandle(Resources.Resource_common.tumblrIcon.GetHicon());
+            using (System.Drawing.Bitmap tumblrIcon = Resources.Resource_common.tumblrIcon)
+            {
+                Icon = System.Drawing.Icon.FromHandle(tumblrIcon.GetHicon());
+            }
             
             _persistXml = persistXml;
             if (_persistXml != null && _persistXml.DocumentElement != null)

@@ -76,9 +76,9 @@ namespace TumblrPlugin.Tests
             return sessionXml;
         }
 
-        private static string Item(string path, string title, string perceivedType = "image")
+        private static string Item(int id, string path, string title, string perceivedType = "image")
         {
-            return "<Item id=\"1\"><FullFilePath>" + path + "</FullFilePath><OriginalFileName>photo</OriginalFileName><PerceivedType>"
+            return "<Item id=\"" + id + "\"><FullFilePath>" + path + "</FullFilePath><OriginalFileName>photo</OriginalFileName><PerceivedType>"
                 + perceivedType + "</PerceivedType><Title>" + title + "</Title><KeywordSet><Keyword>sea</Keyword><Keyword>sun</Keyword></KeywordSet></Item>";
         }
 
@@ -111,7 +111,7 @@ namespace TumblrPlugin.Tests
             Assert.IsTrue(Login(plugin, persistXml, false, "publishNextButton"));
             Assert.IsNull(persistXml.SelectSingleNode("/AccountSettings/Email"));
             Assert.IsNull(persistXml.SelectSingleNode("/AccountSettings/Password"));
-            Assert.IsTrue(plugin.PublishItem(null, null, null, Session(Item(_photo, "Sunset")), null, null, null));
+            Assert.IsTrue(plugin.PublishItem(null, "1", null, Session(Item(1, _photo, "Sunset")), null, null, null));
             Assert.AreEqual(1, Posts().Length);
         }
 
@@ -131,7 +131,10 @@ namespace TumblrPlugin.Tests
             TumblrPlugin plugin = new TumblrPlugin();
             Login(plugin, new XmlDocument(), false, "publishNextButton");
 
-            Assert.IsTrue(plugin.PublishItem(null, null, null, Session(Item(_photo, "Sunset"), Item(_photo, "")), null, null, null));
+            XmlDocument sessionXml = Session(Item(1, _photo, "Sunset"), Item(2, _photo, ""));
+
+            Assert.IsTrue(plugin.PublishItem(null, "1", null, sessionXml, null, null, null));
+            Assert.IsTrue(plugin.PublishItem(null, "2", null, sessionXml, null, null, null));
             Assert.AreEqual(new[]
             {
                 "Caption: Sunset\nTags: sea,sun,\nPhoto: photo.png\n",
@@ -140,20 +143,23 @@ namespace TumblrPlugin.Tests
         }
 
         [Test]
-        public void FirstRefusedPostEndsPublishAndEarlierPostsStay()
+        public void RefusedPostReturnsFalseAndEarlierPostsStay()
         {
             TumblrPlugin plugin = new TumblrPlugin();
             Login(plugin, new XmlDocument(), false, "publishNextButton");
             string missing = Path.Combine(_folder, "missing.png");
 
-            Assert.IsFalse(plugin.PublishItem(null, null, null, Session(Item(_photo, "1"), Item(missing, "2"), Item(_photo, "3")), null, null, null));
+            XmlDocument sessionXml = Session(Item(1, _photo, "1"), Item(2, missing, "2"));
+
+            Assert.IsTrue(plugin.PublishItem(null, "1", null, sessionXml, null, null, null));
+            Assert.IsFalse(plugin.PublishItem(null, "2", null, sessionXml, null, null, null));
             Assert.AreEqual(1, Posts().Length);
         }
 
         [Test]
         public void SessionWithOtherPerceivedTypeFailsToDeserialize()
         {
-            Assert.Throws<InvalidOperationException>(() => PhotoGalleryPublishSession.Deserialize(Session(Item(_photo, "Clip", "video"))));
+            Assert.Throws<InvalidOperationException>(() => PhotoGalleryPublishSession.Deserialize(Session(Item(1, _photo, "Clip", "video"))));
         }
 
         [Test]
