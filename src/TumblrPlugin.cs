@@ -7,6 +7,7 @@
  */
 using System.Diagnostics;
 using System.IO;
+using System.Net;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
@@ -70,7 +71,7 @@ namespace TumblrPlugin
 
                 Status status = _tumblrApi.PostPhoto(photo);
 
-                if (status.Code != 201)
+                if (status.Code != (int)HttpStatusCode.Created)
                 {
                     return false;
                 }
